@@ -1,0 +1,106 @@
+using PipeGallery.Correlator;
+using PipeGallery.Manage;
+using System;
+using System.Collections.Generic;
+
+namespace PipeGallery.SensorHubTag
+{
+    class CorrelatorTagHandler : TagHandler
+    {
+        public override bool isThisTag(Tag tag)
+        {
+            if (!(tag is UploadTag))
+            {
+                return false;
+            }
+            var upTag = tag as UploadTag;
+
+            return upTag.BizType == 4;
+        }
+
+        public override void execute(Tag tag, string devCode, CellTag cellTag, SystemDateTag systemDateTag)
+        {
+            double[] arr = new double[3750];
+
+            var upTag = tag as UploadTag;
+
+            var collectInter = upTag.CollectInter;
+            Int32 len = upTag.Len;
+
+            var datavalue = upTag.DataValue;
+            //数据长度
+            Int32 len2 = Math.Min(len / 3, Math.Min(arr.Length, datavalue.Length / 3));
+            for (int i = 0; i < len2; i++)
+            {
+                byte[] strArr = new byte[3];
+                Array.Copy(datavalue, i * 3, strArr, 0, 3);
+                arr[i] = (strHexToDouble(strArr));
+            }
+
+            string otherDev;
+            if (devCode == DevCode.Dev1)
+            {
+                otherDev = DevCode.Dev2;
+            }
+            else
+            {
+                otherDev = DevCode.Dev1;
+            }
+
+            if (CorrelatorDataSaveThread.devDataValueMap.ContainsKey(devCode))
+            {
+
+                int devCodeCount = CorrelatorDataSaveThread.devDataValueMap[devCode].Count;
+                int otherDevCount = CorrelatorDataSaveThread.devDataValueMap[otherDev].Count;
+
+                if (devCodeCount == otherDevCount && devCode == DevCode.Dev1)
+                {
+                    //自己是Dev1
+                    CorrelatorDataSaveThread.devDataValueMap[devCode].Add(arr);
+                }
+                else if (devCodeCount < otherDevCount)
+                {
+                    CorrelatorDataSaveThread.devDataValueMap[devCode].Add(arr);
+                }
+                else if (devCodeCount > otherDevCount)
+                {
+                    CorrelatorDataSaveThread.devDataValueMap[devCode].RemoveAt(devCodeCount - 1);
+                    CorrelatorDataSaveThread.devDataValueMap[devCode].Add(arr);
+                }
+
+            }
+            else
+            {
+                if (devCode == DevCode.Dev1 || (devCode == DevCode.Dev2 && CorrelatorDataSaveThread.devDataValueMap.ContainsKey(otherDev)))
+                {
+                    List<double[]> list = new List<double[]>();
+                    list.Add(arr);
+                    CorrelatorDataSaveThread.devDataValueMap.Add(devCode, list);
+                }
+            }
+        }
+        private double strHexToDouble(byte[] src)
+        {
+            if (src.Length != 3)
+            {
+                return 0.0;
+            }
+
+            //补码实现
+            Int16 strHigh = (Int16) src[0];
+            Int16 strMid = (Int16) src[1];
+            Int16 strLow = (Int16) src[2];
+
+            if ((strHigh & 0x80) == 0x80)
+            {
+                strHigh = Convert.ToInt16(strHigh-(0xFF));
+                strMid = Convert.ToInt16(strMid-(0xFF));
+                strLow = Convert.ToInt16(strLow-(0xFF));
+            }
+
+            Int64 _class = strHigh * 65536 + strMid * 256 + strLow;
+
+            return _class * 5 / 83.88607 / 100000; //先转成0-5之间的电压数值 再除以增益倍数 1 12 48
+        }
+    }
+}
