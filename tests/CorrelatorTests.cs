@@ -1,10 +1,9 @@
 using System;
 using System.Linq;
-using CorrelatorSingle;
 using MathWorks.MATLAB.NET.Arrays;
 using Xunit;
 
-namespace PipeGallery.Tests
+namespace CorrelatorSingle.Tests
 {
     /// <summary>
     /// The three functions of CorrelatorSingle, run through Correlator. Sensor B hears the noise

@@ -2,8 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PipeGallery.Chart;
 using PipeGallery.Correlator;
-using PipeGallery.DataBundle;
-using PipeGallery.Log;
 using PipeGallery.Model;
 using PipeGallery.View;
 using PipeGallery.ViewModel;

@@ -1,5 +1,4 @@
 using System.Data.OleDb;
-using PipeGallery.DataBase;
 using PipeGallery.Correlator;
 
 namespace PipeGallery.SensorHubTag

@@ -1,10 +1,8 @@
-using MIRODOR.Util;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PipeGallery.Chart;
 using PipeGallery.Correlator;
-using PipeGallery.Drawing;
 using PipeGallery.Manage;
 using PipeGallery.Model;
 using PipeGallery.ViewModel;

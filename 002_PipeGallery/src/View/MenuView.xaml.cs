@@ -1,4 +1,3 @@
-using MIRODOR.Util;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

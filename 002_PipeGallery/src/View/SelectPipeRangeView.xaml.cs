@@ -54,7 +54,7 @@ namespace PipeGallery.View
                 return;
 
             Model.PipeRangeInfo info = rb.DataContext as Model.PipeRangeInfo;
-            Correlator.CalculteSatus.diameterData = info.Range;
+            Correlator.CalculteSatus.diameterData = info.Range.Split('-', '+')[0];
 
             // Range text is "low-highmm" or "low+mm". For example, "100-200mm" gives low 100 and
             // high 200, and "600+mm" gives low 600 and high -1, meaning no upper limit.

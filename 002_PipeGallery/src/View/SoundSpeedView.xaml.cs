@@ -5,6 +5,7 @@ using PipeGallery.Model;
 using PipeGallery.ViewModel;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
@@ -35,13 +36,14 @@ namespace PipeGallery.View
 
         /// <summary>
         /// Every selected item asks for its own confirmation. Its Order - 1 entry is removed from
-        /// both the range and speed arrays, and the file is rewritten each time.
+        /// both the range and speed arrays, and the file is rewritten each time; the items are
+        /// taken from the last so a removal does not shift the entries still to be removed.
         /// </summary>
         private void btnDelete_Click(object sender, RoutedEventArgs e)
         {
             bool flag = false;
 
-            foreach (var item in ViewModel.SoundSpeedEditViewModel.Instance.SoundSpeedInfos)
+            foreach (var item in ViewModel.SoundSpeedEditViewModel.Instance.SoundSpeedInfos.Reverse())
             {
                 if (item.IsSelected)
                 {
