@@ -13,7 +13,7 @@ namespace PipeGallery.Tests
     /// segment at 1200 m/s, so the leak is 90 m from A and 210 m from B. The custom-material
     /// branches of DataFactory read config.json beside the test assembly.
     /// </summary>
-    [Collection("CalculteSatus")]
+    [Collection("CorrelatorDataSaveThread")]
     public class CalculationTests
     {
         private static void SetUp(Func<int, double> extraA, int cutLow, int cutHigh)

@@ -44,7 +44,7 @@ namespace PipeGallery.Tests
         public void CorrelatorBlockFromEachSensorLandsAsVoltageSamples()
         {
             msp.receiveData(Frame(DevCode.Dev1, ("C4410000", new byte[] { 0x00, 0x01, 0x00, 0x00, 0x00, 0x02 })));
-            msp.receiveData(Frame(DevCode.Dev2, ("C4410000", new byte[] { 0x00, 0x00, 0x03 })));
+            msp.receiveData(Frame(DevCode.Dev2, ("C4410000", new byte[] { 0x00, 0x00, 0x03, 0xFF, 0xFF, 0xFF })));
 
             double[] a = CorrelatorDataSaveThread.devDataValueMap[DevCode.Dev1].Single();
             double[] b = CorrelatorDataSaveThread.devDataValueMap[DevCode.Dev2].Single();
@@ -52,6 +52,7 @@ namespace PipeGallery.Tests
             Assert.Equal(256 * 5 / 83.88607 / 100000, a[0]);
             Assert.Equal(2 * 5 / 83.88607 / 100000, a[1]);
             Assert.Equal(3 * 5 / 83.88607 / 100000, b[0]);
+            Assert.Equal(-1 * 5 / 83.88607 / 100000, b[1]);
         }
 
         [Fact]

@@ -5,6 +5,9 @@ using PipeGallery.View;
 using PipeGallery.ViewModel;
 using Xunit;
 
+// The view models and the correlator's maps are static and shared by every test class.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PipeGallery.Tests
 {
     public class ShellTests

@@ -93,9 +93,7 @@ namespace PipeGallery.SensorHubTag
 
             if ((strHigh & 0x80) == 0x80)
             {
-                strHigh = Convert.ToInt16(strHigh-(0xFF));
-                strMid = Convert.ToInt16(strMid-(0xFF));
-                strLow = Convert.ToInt16(strLow-(0xFF));
+                strHigh = Convert.ToInt16(strHigh-(0x100));
             }
 
             Int64 _class = strHigh * 65536 + strMid * 256 + strLow;
