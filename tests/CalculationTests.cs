@@ -55,6 +55,7 @@ namespace PipeGallery.Tests
             ClassCalculate.Instance.execute();
             AssertLeakAt90m();
             Assert.False(CorrelatorDataSaveThread.isNoFilter);
+            Assert.Equal(400, CalculteSatus.maxFreHighIn - CalculteSatus.maxFreLowIn);
             Assert.Equal(CalculteSatus.maxFreLowIn + "-" + CalculteSatus.maxFreHighIn + "Hz", HomePageViewModel.Instance.FilterValue);
         }
 

@@ -6,14 +6,15 @@ using Xunit;
 namespace CorrelatorSingle.Tests
 {
     /// <summary>
-    /// The three functions of CorrelatorSingle, run through Correlator. Sensor B hears the noise
+    /// The functions of CorrelatorSingle, run through Correlator (locating is tested through
+    /// ClassCalculate, which calls it as the program does). Sensor B hears the noise
     /// 0.1 s after A on a 300 m pipe at 1200 m/s: the leak is 90 m from A and 210 m from B.
     /// extra(i) is added to both sensors at the same moment.
     /// </summary>
     public class CorrelatorTests
     {
         private const double Fs = 7500, Dis = 300, Velo = 1200;
-        private static readonly MWNumericArray fs = Fs, dis = Dis, velo = Velo, unset = -1, zero = 0, one = 1;
+        private static readonly MWNumericArray fs = Fs, dis = Dis, velo = Velo, unset = -1;
 
         private static void Signals(Func<int, double> extra, out MWNumericArray a, out MWNumericArray b)
         {
@@ -39,19 +40,6 @@ namespace CorrelatorSingle.Tests
             Assert.Equal(new[] { 0.0, Dis }, new[] { disVec.First(), disVec.Last() });
             Assert.Equal(90, disVec[Array.IndexOf(coeff, coeff.Max())], 0);
             Assert.True(Vector(result[5])[0] > 5);
-        }
-
-        [Fact]
-        public void LocatingFindsTheLeakAndReturnsTheBandItUsed()
-        {
-            MWNumericArray a, b;
-            Signals(i => 0, out a, out b);
-            MWArray[] result = new Correlator().locating(8, b, a, fs, dis, velo, zero, unset, unset, one, unset, unset, unset);
-
-            AssertLeakAt90(result);
-            double low = Vector(result[6])[0], high = Vector(result[7])[0];
-            Assert.Equal(400, high - low);
-            Assert.Equal(0, low % 100);
         }
 
         [Fact]
