@@ -448,8 +448,8 @@ namespace PipeGallery.View
         #endregion
 
         /// <summary>
-        /// The keypad buttons are not focusable, so a tap anywhere moves focus to btnReturn. That
-        /// fires LostFocus on the TextBox, which hides the keypad.
+        /// The keypad buttons are not focusable, so a tap outside the keypad moves focus to
+        /// btnReturn. That fires LostFocus on the TextBox, which hides the keypad.
         /// </summary>
         private void Grid_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {

@@ -310,7 +310,7 @@ namespace PipeGallery.View
         }
 
         /// <summary>
-        /// A tap anywhere in the grid moves focus onto btnClose, which fires the text boxes'
+        /// A tap on the form (not the keypad) moves focus onto btnClose, which fires the text boxes'
         /// LostFocus and collapses the keypad. btnClose is focusable only for this call.
         /// </summary>
         private void Grid_PreviewMouseDown(object sender, MouseButtonEventArgs e)
