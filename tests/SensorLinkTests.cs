@@ -94,6 +94,55 @@ namespace PipeGallery.Tests
             File.Delete(path);
         }
 
+        // PlayWav.listen writes each block to the stream while the player's Filler reads on.
+        [Fact]
+        public void TheListenStreamGivesEachBlockOnceInOrder()
+        {
+            using (WaveOutStream stream = new WaveOutStream("listen.test"))
+            {
+                byte[] read = new byte[3];
+                stream.Write(new byte[] { 1, 1, 1 }, 0, 3);
+                stream.Read(read, 0, 3);
+                stream.Write(new byte[] { 2, 2, 2 }, 0, 3);
+                stream.Write(new byte[] { 3, 3, 3 }, 0, 3);
+                Assert.Equal(3, stream.Read(read, 0, 3));
+                Assert.Equal(new byte[] { 2, 2, 2 }, read);
+                Assert.Equal(3, stream.Read(read, 0, 3));
+                Assert.Equal(new byte[] { 3, 3, 3 }, read);
+            }
+            File.Delete("listen.test");
+        }
+
+        [Fact]
+        public void TheListenStreamKeepsOrderWhileOneThreadWritesAndAnotherReads()
+        {
+            const int blocks = 200, size = 22500;
+            using (WaveOutStream stream = new WaveOutStream("listen.test"))
+            {
+                Thread writer = new Thread(() =>
+                {
+                    for (int i = 0; i < blocks; i++)
+                    {
+                        stream.Write(Enumerable.Repeat((byte)i, size).ToArray(), 0, size);
+                    }
+                });
+                writer.Start();
+                MemoryStream heard = new MemoryStream();
+                byte[] buffer = new byte[size];
+                bool writing;
+                int get;
+                do
+                {
+                    writing = writer.IsAlive;
+                    get = stream.Read(buffer, 0, size);
+                    heard.Write(buffer, 0, get);
+                }
+                while (writing || get > 0);
+                Assert.Equal(Enumerable.Range(0, blocks).SelectMany(i => Enumerable.Repeat((byte)i, size)), heard.ToArray());
+            }
+            File.Delete("listen.test");
+        }
+
         [Fact]
         public void TheTwentiethRangingFrameWritesTheRangingFile()
         {

@@ -88,7 +88,8 @@ namespace PipeGallery.Correlator
     }
 
     /// <summary>
-    /// 听音数据文件：可读可写，内容为7500Hz、24位、单声道的PCM（与ListenTagHandler拼出的字节一致）
+    /// 听音数据文件：可读可写，内容为7500Hz、24位、单声道的PCM（与ListenTagHandler拼出的字节一致）。
+    /// 写入追加到文件末尾，不动读取位置；读、写与定位互斥（串口线程写，播放线程读）
     /// </summary>
     public class WaveOutStream : FileStream
     {
@@ -101,6 +102,31 @@ namespace PipeGallery.Correlator
         public WaveFormat Format
         {
             get { return _format; }
+        }
+
+        public override long Position
+        {
+            get { lock (this) { return base.Position; } }
+            set { lock (this) { base.Position = value; } }
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            lock (this)
+            {
+                return base.Read(buffer, offset, count);
+            }
+        }
+
+        public override void Write(byte[] buffer, int offset, int count)
+        {
+            lock (this)
+            {
+                long readPosition = base.Position;
+                base.Position = base.Length;
+                base.Write(buffer, offset, count);
+                base.Position = readPosition;
+            }
         }
     }
 }
