@@ -60,6 +60,29 @@ namespace PipeGallery.Tests
         }
 
         [Fact]
+        public void ASeriesKeepsItsRunsAndTheNextSeriesStartsOverAtRunOne()
+        {
+            string path = AppDomain.CurrentDomain.BaseDirectory + "number.json";
+            string saved = File.ReadAllText(path);
+            try
+            {
+                SetUp(i => 0, -1, -1);
+                // Runs 1 and 2, then a stop: CalculteThread writes locate 1 for the next series.
+                foreach (int locate in new[] { 1, 2, 1 })
+                {
+                    File.WriteAllText(path, "{\"date\":\"\",\"pipe\":1,\"locate\":" + locate + ",\"listen\":1}");
+                    ClassCalculate.Instance.execute();
+                    Assert.Equal(locate, CalculteSatus.disAs.Count);
+                }
+                AssertLeakAt90m();
+            }
+            finally
+            {
+                File.WriteAllText(path, saved);
+            }
+        }
+
+        [Fact]
         public void ExecuteWithAnInterferenceBandLeavesItOutAndStillLocates()
         {
             // A tone both sensors hear at once sits inside the band that is left out.

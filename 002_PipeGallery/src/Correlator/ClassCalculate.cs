@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using MathWorks.MATLAB.NET.Arrays;
+using Newtonsoft.Json.Linq;
 using PipeGallery.ViewModel;
 
 namespace PipeGallery.Correlator
@@ -98,6 +101,14 @@ namespace PipeGallery.Correlator
             PipeMaterial.Init();
             int material = 0;
             PipeMaterial.MaterialMap.TryGetValue(CalculteSatus.MaterialData, out material);
+
+            //number.json的locate是本次的序号：一组从第1次开始时，丢弃之前各组的距离
+            JObject jo = JObject.Parse(File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "number.json", Encoding.UTF8));
+            if (Convert.ToInt32(jo["locate"].ToString()) == 1)
+            {
+                CalculteSatus.disAs.Clear();
+                CalculteSatus.disBs.Clear();
+            }
 
             MWNumericArray fre = fs;
             MWNumericArray d = dis;

@@ -92,6 +92,7 @@ namespace PipeGallery.View
                         CalculteSatus.MaterialDatas.Clear();
                         isNewPipe();
                         startCreateView();
+                        CalculteSatus.isCompleteCalculate = false;
                         SelectPipeMaterialView spmv = new SelectPipeMaterialView();
                         Global.GetMainView().bdrPreposition.Child = spmv;
                     }
