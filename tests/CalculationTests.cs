@@ -116,6 +116,14 @@ namespace PipeGallery.Tests
                 Assert.Equal(new[] { "100-200mm", "200-300mm" }, SelectPipeRangeViewModel.Instance.PipeRangeInfos.Select(o => o.Range));
                 DataFactory.InitalSoundSpeedData(0);
                 Assert.Equal(new[] { "1:100-200:1100", "2:200-300:1000" }, SoundSpeedEditViewModel.Instance.SoundSpeedInfos.Select(o => o.Order + ":" + o.MinRange + "-" + o.MaxRange + ":" + o.Speed));
+
+                // Renaming the custom materials keeps their ranges.
+                SelectPipeMaterialViewModel.Instance.PipeMaterialInfos.Clear();
+                DataFactory.InitalPipeMaterialData();
+                DataFactory.InitalCustomizedPipeMaterialData();
+                DataFactory.UpdatePipeMaterialData();
+                DataFactory.InitalPipeRangeData("自定义材质1");
+                Assert.Equal(new[] { "100-200mm", "200-300mm" }, SelectPipeRangeViewModel.Instance.PipeRangeInfos.Select(o => o.Range));
             }
             finally
             {

@@ -56,6 +56,17 @@ namespace PipeGallery.Tests
         }
 
         [Fact]
+        public void ASecondBlockFromSensorABeforeAnyFromBReplacesTheFirst()
+        {
+            msp.receiveData(Frame(DevCode.Dev1, ("C4410000", new byte[] { 0x00, 0x00, 0x01 })));
+            msp.receiveData(Frame(DevCode.Dev1, ("C4410000", new byte[] { 0x00, 0x00, 0x02 })));
+            msp.receiveData(Frame(DevCode.Dev2, ("C4410000", new byte[] { 0x00, 0x00, 0x03 })));
+
+            Assert.Equal(2 * 5 / 83.88607 / 100000, CorrelatorDataSaveThread.devDataValueMap[DevCode.Dev1].Single()[0]);
+            Assert.Equal(3 * 5 / 83.88607 / 100000, CorrelatorDataSaveThread.devDataValueMap[DevCode.Dev2].Single()[0]);
+        }
+
+        [Fact]
         public void CellAndExceptionTagsSetStatusAndTheTickSetsTheFaultFlags()
         {
             msp.receiveData(Frame(DevCode.Dev1, ("60000020", new byte[] { 80 }), ("60000001", new byte[] { 0 })));

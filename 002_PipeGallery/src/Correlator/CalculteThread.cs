@@ -152,7 +152,8 @@ namespace PipeGallery.Correlator
         }
         /// <summary>
         /// Polls every 100 ms. After about 600 polls (roughly 60 s) without data from both devices
-        /// it gives up. Both complete flags are set on timeout as well as on success.
+        /// it gives up, stops the wake-ups and restarts the port timer. Both complete flags are set
+        /// on timeout as well as on success.
         /// </summary>
         private void getFreWave()
         {
@@ -163,6 +164,8 @@ namespace PipeGallery.Correlator
                 if (count++ >= 600)
                 {
                     System.Windows.MessageBox.Show("接收不到数据，请检查设备是否开启！");
+                    CalculteSatus.msp.collectData = false;
+                    CalculteSatus.msp.timer.Start();
                     CalculteSatus.isRedCollectComplete = true;
                     CalculteSatus.isBlueCollectComplete = true;
                     return;
@@ -228,8 +231,8 @@ namespace PipeGallery.Correlator
 
             int intScreenWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             int intScreenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            System.Drawing.Bitmap img = new System.Drawing.Bitmap(intScreenWidth, intScreenHeight);
-            System.Drawing.Graphics memoryGrapohics = System.Drawing.Graphics.FromImage(img);
+            using System.Drawing.Bitmap img = new System.Drawing.Bitmap(intScreenWidth, intScreenHeight);
+            using System.Drawing.Graphics memoryGrapohics = System.Drawing.Graphics.FromImage(img);
             // Captures only the primary screen. The report folder must already exist, since
             // FileStream does not create directories.
             memoryGrapohics.CopyFromScreen(0, 0, 0, 0, new System.Drawing.Size(intScreenWidth, intScreenHeight), System.Drawing.CopyPixelOperation.SourceCopy);
@@ -271,6 +274,7 @@ namespace PipeGallery.Correlator
             if (CalculteSatus.isCalculateStop)
             {
                 jo["locate"] = 1;
+                CorrelatorDataSaveThread.Locate = 1;
                 writeJsonFile(jo);
                 return;
             }
@@ -313,6 +317,7 @@ namespace PipeGallery.Correlator
                             PipeGallery.ViewModel.HomePageViewModel.Instance.SNR = "";
                             PipeGallery.ViewModel.HomePageViewModel.Instance.Pass = "";
                             jo["locate"] = 1;
+                            CorrelatorDataSaveThread.Locate = 1;
                             writeJsonFile(jo);
                         }
                     }));

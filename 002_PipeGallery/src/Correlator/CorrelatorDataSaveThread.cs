@@ -113,7 +113,7 @@ namespace PipeGallery.Correlator
 
                 MaterialVelo materialVeloBoQiu7 = new MaterialVelo();
                 materialVeloBoQiu7.LowDiameter = 800;
-                materialVeloBoQiu7.HighDiameter = 899;
+                materialVeloBoQiu7.HighDiameter = 999;
                 materialVeloBoQiu7.Velo = 1060;
                 materialVeloBoQiu.Add(materialVeloBoQiu7);
 

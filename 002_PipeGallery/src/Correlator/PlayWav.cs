@@ -107,7 +107,7 @@ namespace PipeGallery.Correlator
 
         /// <summary>
         /// Always hands the player exactly size bytes: stream data, or zeros when no stream is
-        /// open.
+        /// open or it has nothing to read yet.
         /// </summary>
         private void Filler(IntPtr data, int size)
         {
@@ -122,8 +122,9 @@ namespace PipeGallery.Correlator
                     int get = this.waveOutStream.Read(header, pos, readySize);
                     if (get <= 0)
                     {
-                        // When nothing can be read, the callback blocks for a second on each pass.
-                        System.Threading.Thread.Sleep(1000);
+                        // When nothing can be read yet, the rest of the block stays silent and the
+                        // position stays where the next data will be written.
+                        break;
                     }
                     if (get < readySize)
                     {

@@ -8,11 +8,11 @@ namespace PipeGallery.Correlator
     {
         /// <summary>
         /// Reserves HEADER_SIZE zero bytes so sample data start at offset 44, and WriteHeader fills
-        /// them in later. OpenOrCreate keeps any older bytes beyond what gets written.
+        /// them in later. An older file at the same path is emptied first.
         /// </summary>
         public FileStream CreateEmpty(string filepath)
         {
-            FileStream fileStream = new FileStream(filepath, FileMode.OpenOrCreate);
+            FileStream fileStream = new FileStream(filepath, FileMode.Create);
             byte emptyByte = new byte();
 
             for (int i = 0; i < HEADER_SIZE; i++)//准备文件头
@@ -27,18 +27,19 @@ namespace PipeGallery.Correlator
             // swallowed and nothing from this call is written.
             try
             {
-                // Each index yields 16 bytes: dataArray[i] and then dataArray1[i], 8 bytes each.
-                // For example, 1000 samples give 16000 bytes.
-                byte[] block = new byte[dataArray.Length * 16];
+                // Each index yields 4 bytes: dataArray[i] and then dataArray1[i] as 16-bit PCM,
+                // with the sensors' full scale of ±5 V at ±32767. For example, 1000 samples give
+                // 4000 bytes.
+                byte[] block = new byte[dataArray.Length * 4];
 
                 for (int i = 0; i < dataArray.Length; ++i)
                 {
-                    byte[] oDouble = new byte[16];
+                    byte[] oDouble = new byte[4];
 
-                    BitConverter.GetBytes(dataArray[i]).CopyTo(oDouble, 0);
-                    BitConverter.GetBytes(dataArray1[i]).CopyTo(oDouble, 8);
+                    BitConverter.GetBytes((short)(dataArray[i] / 5 * 32767)).CopyTo(oDouble, 0);
+                    BitConverter.GetBytes((short)(dataArray1[i] / 5 * 32767)).CopyTo(oDouble, 2);
 
-                    oDouble.CopyTo(block, i * 16);
+                    oDouble.CopyTo(block, i * 4);
                 }
                 fileStream.Write(block, 0, block.Length);//将二进制数据写入 wav 文件
                 fileStream.Flush();
@@ -82,9 +83,8 @@ namespace PipeGallery.Correlator
                 fileStream.Write(bits_per_sample, 0, 2);
                 byte[] data = Encoding.UTF8.GetBytes("data");//数据标记
                 fileStream.Write(data, 0, 4);
-                // Worked example: a 16044-byte file with 2 channels gives (16044 - 44) / 16 * 2 *
-                // 2 = 4000.
-                byte[] len = BitConverter.GetBytes((int)(fileStream.Length - HEADER_SIZE) / 16 * channels * 2);//文件的长度（不包括文件头）
+                // Worked example: a 4044-byte file gives 4044 - 44 = 4000.
+                byte[] len = BitConverter.GetBytes((int)(fileStream.Length - HEADER_SIZE));//文件的长度（不包括文件头）
                 fileStream.Write(len, 0, 4);
                 fileStream.Close();
             }

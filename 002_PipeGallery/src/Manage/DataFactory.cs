@@ -37,7 +37,7 @@ namespace PipeGallery.Manage
 
         #region 管道管径数据
         //球铁管
-        private static readonly string[] qiutie = new string[] { "0-99", "100-199", "200-299", "300-399", "400-599", "600-799", "800-899", "1000+" };
+        private static readonly string[] qiutie = new string[] { "0-99", "100-199", "200-299", "300-399", "400-599", "600-799", "800-999", "1000+" };
         //铸铁管
         private static readonly string[] zhutie = new string[] { "0-99", "100-199", "200-299", "300-399", "400-499", "500-699", "700+" };
         //钢管
@@ -335,9 +335,10 @@ namespace PipeGallery.Manage
             timer.Interval = System.TimeSpan.FromSeconds(1);
             timer.Tick += delegate (object e, System.EventArgs o)
             {
-                // Nothing is drawn until disVec exists. From then on, corrCoeffVecAbs is used as
-                // non-null and as long as disVec.
-                if (CalculteSatus.disVec == null)
+                // Nothing is drawn until disVec exists and holds a result: arrays zeroed by a reset or
+                // a new run leave the chart as it is. corrCoeffVecAbs is used as non-null and as long
+                // as disVec.
+                if (CalculteSatus.disVec == null || CalculteSatus.corrCoeffVecAbs.Max() == 0)
                 {
                     return;
                 }
@@ -466,9 +467,9 @@ namespace PipeGallery.Manage
             HomePageViewModel.Instance.SpeedValue = "";
             HomePageViewModel.Instance.TransmitterADistance = 0;
             HomePageViewModel.Instance.TransmitterBDistance = 0;
-            // The arrays are zeroed in place rather than set to null. The home-page timer
-            // therefore still sees disVec as present, and any other holder of these arrays also
-            // sees zeros.
+            // The arrays are zeroed in place rather than set to null. The home-page timer then
+            // leaves the reset chart as it is, and any other holder of these arrays also sees
+            // zeros.
             if (CalculteSatus.corrCoeffVecAbs != null && CalculteSatus.disVec != null)
             {
                 System.Array.Clear(CalculteSatus.corrCoeffVecAbs, 0, CalculteSatus.corrCoeffVecAbs.Length);
@@ -742,7 +743,7 @@ namespace PipeGallery.Manage
                 // Keeps the text before the first '.', so "a.b.wav" gives "a". A name with no '.'
                 // makes IndexOf return -1 and Substring throw.
                 model.FileName = file.Name.Substring(0, file.Name.IndexOf("."));
-                model.FullPath = path + "\\" + file.Name;
+                model.FullPath = file.FullName;
                 model.FileSize = file.Length;
                 model.CreationTimeUtc = file.LastWriteTime;
                 AudioListViewModel.Instance.FileInfos.Add(model);
@@ -770,9 +771,9 @@ namespace PipeGallery.Manage
             {
                 
 
-                // Replaces each of the first three CustomMaterial entries with the string "自定义材质"
-                // plus its number 1 to 3.
-                jsonObject["CustomMaterial"][(i - 1)] = "自定义材质" + i;
+                // Renames each of the first three CustomMaterial entries to "自定义材质" plus its
+                // number 1 to 3, keeping their ranges and speeds.
+                jsonObject["CustomMaterial"][(i - 1)]["name"] = "自定义材质" + i;
                 #region 保存JSON数据
 
                 PipeMaterialInfo materialInfo = new PipeMaterialInfo();

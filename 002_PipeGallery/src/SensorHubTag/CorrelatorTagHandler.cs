@@ -51,7 +51,7 @@ namespace PipeGallery.SensorHubTag
             {
 
                 int devCodeCount = CorrelatorDataSaveThread.devDataValueMap[devCode].Count;
-                int otherDevCount = CorrelatorDataSaveThread.devDataValueMap[otherDev].Count;
+                int otherDevCount = CorrelatorDataSaveThread.devDataValueMap.ContainsKey(otherDev) ? CorrelatorDataSaveThread.devDataValueMap[otherDev].Count : 0;
 
                 if (devCodeCount == otherDevCount && devCode == DevCode.Dev1)
                 {

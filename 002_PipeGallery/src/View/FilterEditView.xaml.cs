@@ -147,6 +147,11 @@ namespace PipeGallery.View
             }
             // diameterData must be an integer string, or int.Parse throws.
             int soundSpeed = getVelo(CalculteSatus.MaterialData, int.Parse(CalculteSatus.diameterData));
+            if (soundSpeed == 0)
+            {
+                new PopupWindow("该管径没有对应的声速！", "警告").ShowDialog();
+                return;
+            }
             PipeMaterialData materialData =new PipeMaterialData();
             materialData.Material = CalculteSatus.MaterialData;
             materialData.Diameter = CalculteSatus.diameterData;
@@ -231,6 +236,11 @@ namespace PipeGallery.View
                 return;
             }
             int soundSpeed = getVelo(CalculteSatus.MaterialData, int.Parse(CalculteSatus.diameterData));
+            if (soundSpeed == 0)
+            {
+                new PopupWindow("该管径没有对应的声速！", "警告").ShowDialog();
+                return;
+            }
             PipeMaterialData materialData = new PipeMaterialData();
             materialData.Material = CalculteSatus.MaterialData;
             materialData.Diameter = CalculteSatus.diameterData;
@@ -303,9 +313,10 @@ namespace PipeGallery.View
                     case "9": key = System.Windows.Forms.Keys.NumPad9; break;
                     case ".": key = System.Windows.Forms.Keys.Decimal; break;
                 }
-                // The key is injected into whichever control has focus. The keypad buttons are not
-                // focusable, so that stays the text box being edited.
+                // The key is pressed and released in whichever control has focus. The keypad
+                // buttons are not focusable, so that stays the text box being edited.
                 keybd_event(key, 0, 0, 0);
+                keybd_event(key, 0, 2, 0);
             }
         }
 

@@ -128,10 +128,9 @@ namespace PipeGallery.View
                         //滤波下限值输入
                         if (tbLow.IsFocused)
                         {
-                            // Double.Parse throws if the text left after removing "Hz" is empty or
-                            // not a number.
-                            cnt = Double.Parse(tbLow.Text.Replace("Hz", ""));
-                            if (cnt > FilterViewModel.Instance.MaxValue || cnt < FilterViewModel.Instance.MinValue)
+                            // Text that is empty or not a number after removing "Hz" counts as a
+                            // wrong value.
+                            if (!Double.TryParse(tbLow.Text.Replace("Hz", ""), out cnt) || cnt > FilterViewModel.Instance.MaxValue || cnt < FilterViewModel.Instance.MinValue)
                             {
                                 new PopupWindow("输入的值有误，请重新输入", null) { Owner = Application.Current.MainWindow }.ShowDialog();
                                 // cnt now holds the previous lower limit, so the limit ends up
@@ -164,8 +163,7 @@ namespace PipeGallery.View
                         //滤波上限值输入
                         if (tbHigh.IsFocused)
                         {
-                            cnt = Double.Parse(tbHigh.Text.Replace("Hz", ""));
-                            if (cnt > FilterViewModel.Instance.MaxValue || cnt < FilterViewModel.Instance.MinValue)
+                            if (!Double.TryParse(tbHigh.Text.Replace("Hz", ""), out cnt) || cnt > FilterViewModel.Instance.MaxValue || cnt < FilterViewModel.Instance.MinValue)
                             {
                                 new PopupWindow("输入的值有误，请重新输入", null) { Owner = Application.Current.MainWindow }.ShowDialog();
                                 cnt = FilterViewModel.Instance.HighValue;
@@ -196,8 +194,9 @@ namespace PipeGallery.View
                         return;
                 }
                 // The digit buttons are not focusable, so the TextBox keeps focus and receives
-                // this key. Only a key-down is sent.
+                // this key, pressed and released.
                 keybd_event(bVk, 0, 0, 0);
+                keybd_event(bVk, 0, 2, 0);
             }
 
         }
@@ -312,6 +311,11 @@ namespace PipeGallery.View
         PopupBlankWindow popupBlankWindow;
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            // A press while the notice of the previous one is still open changes nothing.
+            if (popupBlankWindow != null && popupBlankWindow.IsVisible)
+            {
+                return;
+            }
             //计算
             Thread thread = new Thread(getFreWave)
             {

@@ -195,7 +195,7 @@ namespace PipeGallery.View
                             timer.Stop();
                             break;
                         case 2:
-                            CreateView(DataFactory.SnapshotList.Count);
+                            CreateView(DataFactory.SnapshotList.Count + 1);
                             DataFactory.SnapshotList.Clear();
                             CalculteSatus.isCompleteCalculate = true;
                             timer.Stop();
@@ -216,13 +216,13 @@ namespace PipeGallery.View
         {
             int width = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             int height = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(width, height);
-            System.Drawing.Graphics gp = System.Drawing.Graphics.FromImage(bmp);
+            using System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(width, height);
+            using System.Drawing.Graphics gp = System.Drawing.Graphics.FromImage(bmp);
             gp.CopyFromScreen(0, 0, 0, 0, new System.Drawing.Size(width, height), System.Drawing.CopyPixelOperation.SourceCopy);
 
             MemoryStream ms = new MemoryStream();         //创建内存写入流ms
             bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);    //图片保存到流中
-            FileStream fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "File\\snapshot\\快照_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png", FileMode.OpenOrCreate);
+            using FileStream fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "File\\snapshot\\快照_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png", FileMode.OpenOrCreate);
             BinaryWriter w = new BinaryWriter(fs);        //创建以fs为参数的二进制写入流w
             w.Write(ms.ToArray());                        //将ms中系列字节写入w，再由它写到底层流fs中
             fs.Close();

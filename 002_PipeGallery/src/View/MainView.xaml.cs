@@ -39,7 +39,7 @@ namespace PipeGallery.View
         /// <summary>
         /// Every 5 s it rescans the port names and opens COM3 (230400 baud, 8 data bits, 1 stop
         /// bit) if it is not open. Any exception shows a message that blocks this thread until
-        /// dismissed, then scanning resumes.
+        /// dismissed, then scanning resumes after the same 5 s wait.
         /// </summary>
         private void monitor()
         {
@@ -72,6 +72,8 @@ namespace PipeGallery.View
                 catch (Exception ex)
                 {
                     MessageBox.Show("读取串口信息出错：" + ex.Message, "提示");
+                    System.Threading.Thread.Sleep(5000);
+                    Ports = SerialPort.GetPortNames();
                 }
             }
         }

@@ -261,9 +261,10 @@ namespace PipeGallery.View
                         key = Keys.Decimal;
                         break;
                 }
-                // Injects the key into the focused window. Since the pad buttons cannot take
-                // focus, that is txtNum.
+                // Presses and releases the key in the focused window. Since the pad buttons cannot
+                // take focus, that is txtNum.
                 keybd_event(key, 0, 0, 0);
+                keybd_event(key, 0, 2, 0);
             }
         }
 

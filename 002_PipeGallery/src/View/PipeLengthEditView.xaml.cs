@@ -112,6 +112,7 @@ namespace PipeGallery.View
             else if (text != "←")
                 key = Keys.NumPad0 + int.Parse(text);
             PipeDiameterEditView.keybd_event(key, 0, 0, 0);
+            PipeDiameterEditView.keybd_event(key, 0, 2, 0);
         }
 
         /// <summary>

@@ -296,9 +296,10 @@ namespace PipeGallery.View
                         key = Keys.Decimal;
                         break;
                 }
-                // keybd_event injects the key into the focused window. The pad buttons are not
-                // focusable, so txtNum keeps focus and receives it.
+                // keybd_event presses and releases the key in the focused window. The pad buttons
+                // are not focusable, so txtNum keeps focus and receives it.
                 keybd_event(key, 0, 0, 0);
+                keybd_event(key, 0, 2, 0);
             }
         }
 

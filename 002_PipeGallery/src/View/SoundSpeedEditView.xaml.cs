@@ -198,6 +198,7 @@ namespace PipeGallery.View
                         break;
                 }
                 keybd_event(bVk, 0, 0, 0);
+                keybd_event(bVk, 0, 2, 0);
             }
         }
 

@@ -32,8 +32,8 @@ namespace PipeGallery.View
 
         void timer_Tick(object sender, EventArgs e)
         {
-            // After the first tick this view has no parent, so later ticks fall through this
-            // check.
+            // One tick is enough: the timer stops here.
+            (sender as DispatcherTimer).Stop();
             Border bdr = this.Parent as Border;
             if (bdr != null)
             {
