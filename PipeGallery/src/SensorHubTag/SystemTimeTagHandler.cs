@@ -1,4 +1,3 @@
-using System.Data.OleDb;
 using PipeGallery.Correlator;
 using PipeGallery.Manage;
 

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using System.Windows.Markup;
 using System.Windows.Threading;
 using Newtonsoft.Json.Linq;
 using PipeGallery.Correlator;
@@ -19,7 +18,7 @@ namespace PipeGallery.View
     /// <summary>
     /// FilterEditView.xaml 的交互逻辑
     /// </summary>
-    public partial class FilterEditView : UserControl, IComponentConnector
+    public partial class FilterEditView : UserControl
     {
         private string _materialName = string.Empty;
         private DispatcherTimer passTimer = new DispatcherTimer();

@@ -2,7 +2,6 @@ using PipeGallery.Correlator;
 using PipeGallery.Manage;
 using PipeGallery.ViewModel;
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows;
