@@ -60,7 +60,7 @@ namespace PipeGallery.Correlator
                 byte[] riff = Encoding.UTF8.GetBytes("RIFF");//资源交换文件标志
                 fileStream.Write(riff, 0, 4);
                 // GetBytes of a long gives 8 bytes, and only the low four are written.
-                byte[] fileSize = BitConverter.GetBytes((long)(fileStream.Length - 8));//文件的长度（不包括文件头）
+                byte[] fileSize = BitConverter.GetBytes(fileStream.Length - 8);//文件的长度（不包括文件头）
                 fileStream.Write(fileSize, 0, 4);
                 byte[] wave = Encoding.UTF8.GetBytes("WAVE");//所有WAV都有固定的值
                 fileStream.Write(wave, 0, 4);

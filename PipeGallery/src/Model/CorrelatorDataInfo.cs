@@ -708,7 +708,7 @@ namespace PipeGallery.Model
                         textBlockXMinValue.Width = 50;
                         textBlockXMinValue.FontSize = 20;
                         textBlockXMinValue.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(color));
-                        textBlockXMinValue.Text = XMinValue.ToString() ?? "";
+                        textBlockXMinValue.Text = XMinValue.ToString();
                         // A 50 px block with its left edge at -20 centres the text 5 px right of x
                         // 0; the max label below centres at xw + 5 in the same way.
                         Canvas.SetLeft(textBlockXMinValue, -20);
@@ -720,7 +720,7 @@ namespace PipeGallery.Model
                         textBlockXMaxValue.Width = 50;
                         textBlockXMaxValue.FontSize = 20;
                         textBlockXMaxValue.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(color));
-                        textBlockXMaxValue.Text = XMaxValue.ToString() ?? "";
+                        textBlockXMaxValue.Text = XMaxValue.ToString();
                         Canvas.SetLeft(textBlockXMaxValue, xw - 20);
                         Canvas.SetTop(textBlockXMaxValue, pXStart.Y + 16);
                         canvas.Children.Add(textBlockXMaxValue);

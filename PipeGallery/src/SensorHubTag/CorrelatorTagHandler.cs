@@ -87,9 +87,9 @@ namespace PipeGallery.SensorHubTag
             }
 
             //补码实现
-            Int16 strHigh = (Int16) src[0];
-            Int16 strMid = (Int16) src[1];
-            Int16 strLow = (Int16) src[2];
+            Int16 strHigh = src[0];
+            Int16 strMid = src[1];
+            Int16 strLow = src[2];
 
             if ((strHigh & 0x80) == 0x80)
             {

@@ -56,10 +56,9 @@ namespace PipeGallery.View
                             if (name == "COM3" && CalculteSatus.msp.sp.IsOpen == false)
                             {
                                 CalculteSatus.msp.sp.PortName = name;
-                                CalculteSatus.msp.sp.BaudRate = int.Parse("230400");
-                                CalculteSatus.msp.sp.DataBits = int.Parse("8");
-                                // The value 1 maps to StopBits.One.
-                                CalculteSatus.msp.sp.StopBits = (StopBits)int.Parse("1");
+                                CalculteSatus.msp.sp.BaudRate = 230400;
+                                CalculteSatus.msp.sp.DataBits = 8;
+                                CalculteSatus.msp.sp.StopBits = StopBits.One;
                                 CalculteSatus.msp.sp.Open();
                                 CalculteSatus.msp.showSignal();
                                 break;
