@@ -92,7 +92,6 @@ namespace PipeGallery.Correlator
 
         public void listen(byte[] bytesData)
         {
-            int head = 0;
             // bytesData must not be null, because its Length is read before the stream check.
             int currsize = bytesData.Length;
             if (this.waveOutStream != null)
@@ -100,7 +99,6 @@ namespace PipeGallery.Correlator
                 lock (this)
                 {
                     this.waveOutStream.Write(bytesData, 0, currsize);
-                    head += currsize;
                 }
             }
         }

@@ -76,8 +76,7 @@ namespace PipeGallery.Correlator
                 fileStream.Write(sample_rate, 0, 4);
                 byte[] avg_bytes_per_sec = BitConverter.GetBytes(hz * channels * 2 * 8 / 8);//传输速率
                 fileStream.Write(avg_bytes_per_sec, 0, 4);
-                ushort t = (ushort)(channels * 8 * 2 / 8);
-                byte[] block_align = BitConverter.GetBytes(t);//数据块的调整数（按字节算的），其值为通道数×每样本的数据位值／8
+                byte[] block_align = BitConverter.GetBytes((ushort)(channels * 8 * 2 / 8));//数据块的调整数（按字节算的），其值为通道数×每样本的数据位值／8
                 fileStream.Write(block_align, 0, 2);
                 byte[] bits_per_sample = BitConverter.GetBytes((ushort)16);// 采样大小
                 fileStream.Write(bits_per_sample, 0, 2);
@@ -88,9 +87,8 @@ namespace PipeGallery.Correlator
                 fileStream.Write(len, 0, 4);
                 fileStream.Close();
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                string s = e.Message;
             }
         }
 

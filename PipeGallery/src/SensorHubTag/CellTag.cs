@@ -14,8 +14,7 @@ namespace PipeGallery.SensorHubTag
 
         public CellTag(string oid, int len, byte[] dataValue) : base(oid, len, dataValue)
         {
-            var _cell = dataValue[0];
-            this.cell = _cell.ToString();
+            this.cell = dataValue[0].ToString();
         }
 
         public string Cell { get => cell; set => cell = value; }

@@ -24,7 +24,6 @@ namespace PipeGallery.SensorHubTag
 
             var upTag = tag as UploadTag;
 
-            var collectInter = upTag.CollectInter;
             Int32 len = upTag.Len;
 
             var datavalue = upTag.DataValue;

@@ -14,12 +14,7 @@ namespace PipeGallery.SensorHubTag
         }
         public override void execute(Tag tag, string devCode, CellTag cellTag, SystemDateTag systemDateTag)
         {
-            double[] arr = new double[7500];
-
             var upTag = tag as UploadTag;
-
-            var collectInter = upTag.CollectInter;
-            Int32 len = upTag.Len;
 
             var datavalue = upTag.DataValue;
             byte[] listenbyte = new byte[7500 * 3];

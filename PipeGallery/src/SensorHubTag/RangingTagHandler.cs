@@ -18,8 +18,6 @@ namespace PipeGallery.SensorHubTag
 
             UploadTag upTag = tag as UploadTag;
 
-            Int32 len = upTag.Len;
-
             var datavalue = upTag.DataValue;
             if (CorrelatorDataSaveThread.devRangingDataValueMap.ContainsKey(devCode))
             {
