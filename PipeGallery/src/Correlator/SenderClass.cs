@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using PipeGallery.SensorHubTag;
 
 namespace PipeGallery.Correlator
 {
@@ -36,8 +37,8 @@ namespace PipeGallery.Correlator
         /// </summary>
         public static void sendCorrelatorListenCmd(SerialPort sp)
         {
-            send(sp, getFrame(DevCode.Dev1, 3, "C4420000"));
-            send(sp, getFrame(DevCode.Dev2, 3, "C4420000"));
+            send(sp, getFrame(DevCode.Dev1, 3, ListenTag.LISTEN_TAG_OID));
+            send(sp, getFrame(DevCode.Dev2, 3, ListenTag.LISTEN_TAG_OID));
         }
 
         /// <summary>
