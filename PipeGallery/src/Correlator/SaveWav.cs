@@ -34,12 +34,12 @@ namespace PipeGallery.Correlator
 
                 for (int i = 0; i < dataArray.Length; ++i)
                 {
-                    byte[] oDouble = new byte[4];
+                    byte[] samplePair = new byte[4];
 
-                    BitConverter.GetBytes((short)(dataArray[i] / 5 * 32767)).CopyTo(oDouble, 0);
-                    BitConverter.GetBytes((short)(dataArray1[i] / 5 * 32767)).CopyTo(oDouble, 2);
+                    BitConverter.GetBytes((short)(dataArray[i] / 5 * 32767)).CopyTo(samplePair, 0);
+                    BitConverter.GetBytes((short)(dataArray1[i] / 5 * 32767)).CopyTo(samplePair, 2);
 
-                    oDouble.CopyTo(block, i * 4);
+                    samplePair.CopyTo(block, i * 4);
                 }
                 fileStream.Write(block, 0, block.Length);//将二进制数据写入 wav 文件
                 fileStream.Flush();

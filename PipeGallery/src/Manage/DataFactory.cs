@@ -696,9 +696,9 @@ namespace PipeGallery.Manage
         /// </summary>
         internal static void InitalCustomizedPipeMaterialData()
         {
-            System.IO.StreamReader file001 = new System.IO.StreamReader(System.AppDomain.CurrentDomain.BaseDirectory + "config.json");
-            JObject jsonObject = (JObject)JsonConvert.DeserializeObject(file001.ReadToEnd());
-            file001.Close();
+            System.IO.StreamReader reader = new System.IO.StreamReader(System.AppDomain.CurrentDomain.BaseDirectory + "config.json");
+            JObject jsonObject = (JObject)JsonConvert.DeserializeObject(reader.ReadToEnd());
+            reader.Close();
 
             // With 16 entries (13 built-in plus 3 custom), the old custom ones are removed from
             // the end first so the lower indices do not shift. Any other count leaves the list as
@@ -763,9 +763,9 @@ namespace PipeGallery.Manage
             SelectPipeMaterialViewModel.Instance.PipeMaterialInfos.RemoveAt(13);
 
 
-            System.IO.StreamReader file001 = new System.IO.StreamReader(System.AppDomain.CurrentDomain.BaseDirectory + "config.json");
-            JObject jsonObject = (JObject)JsonConvert.DeserializeObject(file001.ReadToEnd());
-            file001.Close();
+            System.IO.StreamReader reader = new System.IO.StreamReader(System.AppDomain.CurrentDomain.BaseDirectory + "config.json");
+            JObject jsonObject = (JObject)JsonConvert.DeserializeObject(reader.ReadToEnd());
+            reader.Close();
 
             for (int i = 1; i < 4; i++)
             {

@@ -386,22 +386,22 @@ namespace PipeGallery.Model
             // Maps values to screen y, which grows downward: miny lands on yh and maxy on 0. For
             // example, with yh 200 and range 0–100, start 25 gives 150 and end 75 gives 50. Equal
             // maxy and miny divide by zero and give coordinates that are not finite.
-            double easyPointY = _yh - (_startValue - _miny) * _yh / (_maxy - _miny);
-            double hardPointY = _yh - (_endValue - _miny) * _yh / (_maxy - _miny);
-            //总难度值越大，y越向上层
+            double startPointY = _yh - (_startValue - _miny) * _yh / (_maxy - _miny);
+            double endPointY = _yh - (_endValue - _miny) * _yh / (_maxy - _miny);
+            //值越大，y越向上层
             double valueBigPontY;
             double valueSmallPontY;
             // Whichever end is lower on screen becomes the base, so start and end may come in
             // either order.
-            if (easyPointY > hardPointY)
+            if (startPointY > endPointY)
             {
-                valueBigPontY = easyPointY;
-                valueSmallPontY = hardPointY;
+                valueBigPontY = startPointY;
+                valueSmallPontY = endPointY;
             }
             else
             {
-                valueBigPontY = hardPointY;
-                valueSmallPontY = easyPointY;
+                valueBigPontY = endPointY;
+                valueSmallPontY = startPointY;
             }
             _columnPathFigure.Segments.Clear();
             // With the width of 3 passed by the group, the 1 px inset on each side leaves x from

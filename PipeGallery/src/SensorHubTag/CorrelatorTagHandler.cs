@@ -28,12 +28,12 @@ namespace PipeGallery.SensorHubTag
 
             var datavalue = upTag.DataValue;
             //数据长度
-            Int32 len2 = Math.Min(len / 3, Math.Min(arr.Length, datavalue.Length / 3));
-            for (int i = 0; i < len2; i++)
+            Int32 sampleCount = Math.Min(len / 3, Math.Min(arr.Length, datavalue.Length / 3));
+            for (int i = 0; i < sampleCount; i++)
             {
-                byte[] strArr = new byte[3];
-                Array.Copy(datavalue, i * 3, strArr, 0, 3);
-                arr[i] = (strHexToDouble(strArr));
+                byte[] sampleBytes = new byte[3];
+                Array.Copy(datavalue, i * 3, sampleBytes, 0, 3);
+                arr[i] = (bytesToDouble(sampleBytes));
             }
 
             string otherDev;
@@ -78,7 +78,7 @@ namespace PipeGallery.SensorHubTag
                 }
             }
         }
-        private double strHexToDouble(byte[] src)
+        private double bytesToDouble(byte[] src)
         {
             if (src.Length != 3)
             {
@@ -86,18 +86,18 @@ namespace PipeGallery.SensorHubTag
             }
 
             //补码实现
-            Int16 strHigh = src[0];
-            Int16 strMid = src[1];
-            Int16 strLow = src[2];
+            Int16 high = src[0];
+            Int16 mid = src[1];
+            Int16 low = src[2];
 
-            if ((strHigh & 0x80) == 0x80)
+            if ((high & 0x80) == 0x80)
             {
-                strHigh = Convert.ToInt16(strHigh-(0x100));
+                high = Convert.ToInt16(high-(0x100));
             }
 
-            Int64 _class = strHigh * 65536 + strMid * 256 + strLow;
+            Int64 sample = high * 65536 + mid * 256 + low;
 
-            return _class * 5 / 83.88607 / 100000; //先转成0-5之间的电压数值 再除以增益倍数 1 12 48
+            return sample * 5 / 83.88607 / 100000; //先转成0-5之间的电压数值 再除以增益倍数 1 12 48
         }
     }
 }

@@ -254,8 +254,8 @@ namespace PipeGallery.View
 
             // Stored as "min-max", for example "100-300", with the speed as a separate string.
             // Range and speed entries share an index and must stay aligned.
-            string str1 = tbMin.Text + "-" + tbMax.Text;
-            string str2 = tbSpeed.Text; 
+            string range = tbMin.Text + "-" + tbMax.Text;
+            string speed = tbSpeed.Text; 
 
             JObject jo = JObject.Parse(System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "config.json", Encoding.UTF8));
             
@@ -264,10 +264,10 @@ namespace PipeGallery.View
             // Both branches rewrite the whole config.json next to the executable.
             if (btnFlag)
             {
-                jaRange.Add(str1); 
+                jaRange.Add(range); 
                 jo["CustomMaterial"][pipeMaterialId]["range"] = jaRange;
 
-                jaSpeed.Add(str2); 
+                jaSpeed.Add(speed); 
                 jo["CustomMaterial"][pipeMaterialId]["speed"] = jaSpeed;
 
                 System.IO.StreamWriter SW = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "config.json");
@@ -287,10 +287,10 @@ namespace PipeGallery.View
             }
             else
             {
-                jaRange[selectedIndex] = str1; 
+                jaRange[selectedIndex] = range; 
                 jo["CustomMaterial"][pipeMaterialId]["range"] = jaRange;
 
-                jaSpeed[selectedIndex] = str2; 
+                jaSpeed[selectedIndex] = speed; 
                 jo["CustomMaterial"][pipeMaterialId]["speed"] = jaSpeed;
 
                 System.IO.StreamWriter SW = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "config.json");
