@@ -1,6 +1,6 @@
 // Part of the MATLAB Runtime stand-in (see MWMCR.cs). The compiled CTF archive of CorrelatorSingle,
 // which holds getFreWave, locating and typicalFreInter, cannot be had, so this file evaluates those
-// three functions itself from their inputs, with MathNet.Numerics' FFT (GAPS.md section C).
+// three functions itself from their inputs, with MathNet.Numerics' FFT.
 // Scalars come and go as 1-element vectors; blocks are taken about their mean.
 using System;
 using System.Linq;
